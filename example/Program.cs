@@ -130,6 +130,7 @@ public static class MenuScene
                     Console.WriteLine(spinning.name + " z " + spinning.transform.eulerAngles.z);
                 }
                 Console.WriteLine("balls " + game.BallParent.transform.childCount + ", temp balls " + game.TempBallParent.transform.childCount);
+                Console.WriteLine("picker at " + picker.scrollRect.horizontalNormalizedPosition + ", item " + picker.currentScrollingElement);
                 Console.WriteLine("platform scale " + game.PlatformSlider.transform.localScale.x + ", score " + game.Score + ", TapToPlay " + (game.TapToPlay.activeSelf ? "shown" : "hidden"));
                 break;
             default:

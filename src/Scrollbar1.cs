@@ -136,8 +136,10 @@ public class Scrollbar1 : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
         StartCoroutine(SmoothScrollTo(scrollRect.horizontalNormalizedPosition, destination, 0.2f, (currentScrollingElement - 1)));
     }
 
+    // The picker's current item becomes the item passed.
     public void OnChangeSnakeClicked(int passedElement)
     {
+        currentScrollingElement = passedElement;
     }
 
     /// <summary>

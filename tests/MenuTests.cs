@@ -19,7 +19,7 @@ public class MenuTests
 
     int Count(string line) => log.ToString().Split('\n').Count(l => l.TrimEnd() == line);
 
-    static void Frames(int count)
+    internal static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
