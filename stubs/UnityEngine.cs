@@ -322,10 +322,6 @@ namespace UnityEngine
 
         static void Remove(GameObject gameObject)
         {
-            while (gameObject.transform.childCount > 0)
-            {
-                Remove(gameObject.transform.GetChild(0).gameObject);
-            }
             gameObject.transform.SetParent(null);
             gameObject.destroyed = true;
             gameObject.components.ForEach(c => c.destroyed = true);
