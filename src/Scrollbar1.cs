@@ -83,7 +83,6 @@ public class Scrollbar1 : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
                         currentSnakeToStop = (int)(totalScrollingElement * scrollRect.horizontalNormalizedPosition);
                     }
                 }
-                currentSnakeToStop = (int)currentSnakeToStop;
                 // Overscroll past the left edge gives a negative position, so the target is held
                 // at the first item.
                 if (currentSnakeToStop < 0)
@@ -100,7 +99,7 @@ public class Scrollbar1 : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
         // coroutine, and zeroing x velocity keeps inertia from fighting the slide.
         if (Mathf.Abs(scrollRect.velocity.x) <= 50f && tempBool == true)
         {
-            StartCoroutine(SmoothScrollTo(scrollRect.horizontalNormalizedPosition, ((float)currentSnakeToStop / totalScrollingElement), 0.1f, (int)currentSnakeToStop));
+            StartCoroutine(SmoothScrollTo(scrollRect.horizontalNormalizedPosition, currentSnakeToStop / totalScrollingElement, 0.1f, (int)currentSnakeToStop));
 
             scrollRect.velocity = new Vector2(0, scrollRect.velocity.y);
             tempBool = false;
