@@ -18,7 +18,7 @@ public class Scrollbar1 : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
 
     private float ratioOfChange = 0.2f;
     private float currentSnakeToStop;
-    bool tempBool;
+    bool snapPending;
     bool isDragging;
     private void Start()
     {
@@ -89,20 +89,20 @@ public class Scrollbar1 : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDr
                 {
                     currentSnakeToStop = 0;
                 }
-                tempBool = true;
+                snapPending = true;
             }
         }
         // No snap starts while the finger is still down.
         if (isDragging)
             return;
-        // Once the flick slows down, start exactly one snap. Clearing tempBool stops a second
+        // Once the flick slows down, start exactly one snap. Clearing snapPending stops a second
         // coroutine, and zeroing x velocity keeps inertia from fighting the slide.
-        if (Mathf.Abs(scrollRect.velocity.x) <= 50f && tempBool == true)
+        if (Mathf.Abs(scrollRect.velocity.x) <= 50f && snapPending == true)
         {
             StartCoroutine(SmoothScrollTo(scrollRect.horizontalNormalizedPosition, currentSnakeToStop / totalScrollingElement, 0.1f, (int)currentSnakeToStop));
 
             scrollRect.velocity = new Vector2(0, scrollRect.velocity.y);
-            tempBool = false;
+            snapPending = false;
         }
         // Stop inertia once the content has passed the target item.
         if (totalScrollingElement * (scrollRect.horizontalNormalizedPosition) > currentSnakeToStop)
